@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class CarController : MonoBehaviour {
+
+	private const float startSpeed = 30.0f;
+	private const float shiftUpSpeed = 2.0f;
+
+	public static float carSpeed;
+	public static CarController instance;
+
+	public Car currentCar;
+
+	private float levelSpeed;
+
+	void Awake() {
+		instance = this;
+		levelSpeed = carSpeed = startSpeed;
+	}
+
+	// Each new level raises the speed a step.
+	public void shiftUp() {
+		levelSpeed += shiftUpSpeed;
+		carSpeed = levelSpeed;
+	}
+}

@@ -1,0 +1,7 @@
+public class GameProp {
+
+	public enum Type {
+		Hide,
+		Reset,
+	}
+}

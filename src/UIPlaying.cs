@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIPlaying : MonoBehaviour {
+
+	public MyButton btPause;
+}
