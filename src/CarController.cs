@@ -22,4 +22,9 @@ public class CarController : MonoBehaviour {
 		levelSpeed += shiftUpSpeed;
 		carSpeed = levelSpeed;
 	}
+
+	// A speed zone sets the car faster or slower than its level's speed; 1 puts it back.
+	public void setSpeedRate(float rate) {
+		carSpeed = levelSpeed * rate;
+	}
 }
