@@ -14,7 +14,7 @@ public class Road : MonoBehaviour {
 	{
 		private const int MAX_TIME_QUEEN_LENGTH = 64;
 		public const int BIT_NUMBER = 0x0000003F;
-		public const int BIT_NUMBER_COUNT = 7;
+		public const int BIT_NUMBER_COUNT = 6;
 		public int[] times = new int[MAX_TIME_QUEEN_LENGTH];
 		public int tail;
 		public int head;
