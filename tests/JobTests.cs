@@ -29,7 +29,7 @@ public class JobTests {
 		return scene;
 	}
 
-	public static void stepUntil(Func<bool> done) {
+	private static void stepUntil(Func<bool> done) {
 		for(int i=0; i<20000 && !done(); i++) {
 			Engine.Step(dt);
 		}
