@@ -50,7 +50,8 @@ public class Road : MonoBehaviour {
 		
 		public int ave()
 		{
-			return sum >> BIT_NUMBER_COUNT;
+			// Divides the sum by the number of stored values, at most 63; an empty queue averages 0.
+			return empty() ? 0 : sum / ((tail - head) & BIT_NUMBER);
 		}
 
 		public void insert (int index)

@@ -304,7 +304,7 @@ public class JobTests {
 		}
 		Assert.True(queue.full());
 		Assert.Equal(63 * 64, queue.sum);
-		Assert.InRange(queue.ave(), 63, 64);
+		Assert.Equal(64, queue.ave());
 	}
 
 	[Fact]
