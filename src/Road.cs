@@ -54,7 +54,7 @@ public class Road : MonoBehaviour {
 			return empty() ? 0 : sum / ((tail - head) & BIT_NUMBER);
 		}
 
-		public void insert (int index)
+		public void insert (int time)
 		{
 			// When full, the oldest value leaves the sum and head advances before the write, so
 			// sum still matches the 63 stored values.
@@ -62,12 +62,12 @@ public class Road : MonoBehaviour {
 				sum -= times[head];
 				head = next(head);
 			
-				times[tail] = index;
-				sum += index;
+				times[tail] = time;
+				sum += time;
 				tail = next(tail);
 			} else {
-				times[tail] = index;
-				sum += index;
+				times[tail] = time;
+				sum += time;
 				tail = next(tail);
 			}
 		}
@@ -175,7 +175,7 @@ public class Road : MonoBehaviour {
 		}
 	}
 
-    private void debutBreakDelay()
+    private void debugBreakDelay()
     {
         Debug.Break();
        

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class RoadBlock : RoadEx {
 
-	private const float frontLenth = 13.0f;
+	private const float frontLength = 13.0f;
 	
 	private const float oneSideBoxLength = 3.5f;
 	private const int maxSideBoxCount = 20;
@@ -22,7 +22,7 @@ public class RoadBlock : RoadEx {
 
 	private float[] blockOffsets_X = new float[2]{ -3.8f, 5.4f };
 	private int blockIndex;
-	private float sidesLenth;
+	private float sidesLength;
 	private int sideBoxCount;
 
 	private GameObject[] sideBoxes_L;
@@ -102,16 +102,16 @@ public class RoadBlock : RoadEx {
 		// The +1 makes 20 reachable. For example, 10 boxes give sides of 35 and a length of 13 +
 		// 35 = 48.
 		sideBoxCount = Random.Range(minSideBoxCount, maxSideBoxCount+1);
-		sidesLenth = sideBoxCount * oneSideBoxLength;
-		length = frontLenth + sidesLenth;
+		sidesLength = sideBoxCount * oneSideBoxLength;
+		length = frontLength + sidesLength;
 		
 		// Centred so that its near end sits at startPos.z.
 		transform.position = new Vector3(0, 0, startPos.z + length*0.5f);
 
-		correctBlockAxis(frontLenth, sidesLenth, blockIndex);
+		correctBlockAxis(frontLength, sidesLength, blockIndex);
 		// The collider is centred at half the side length and scaled to it. For 35 that means z
 		// 17.5 and scale 35.
-		correctSideCollider(sideColliderList[blockIndex], sidesLenth);
+		correctSideCollider(sideColliderList[blockIndex], sidesLength);
 
 		hideOther(blockIndex);
 
@@ -170,18 +170,18 @@ public class RoadBlock : RoadEx {
 	private void correctBlockAxis(float frontLength, float sidesLength, int index) {
 
 		// For 35 of sides: (35 - 13) / 2 = 11, so the block is moved 11 back.
-		float move = (sidesLenth-frontLenth)/2;
+		float move = (sidesLength-frontLength)/2;
 
 		blockList[index].transform.localPosition = new Vector3(blockOffsets_X[index], 0, -move);
 
 	}
 
-	private void correctSideCollider(GameObject sideCollider, float _sideLength) {
+	private void correctSideCollider(GameObject sideCollider, float sideLength) {
 
 		Vector3 pos = sideCollider.transform.localPosition;
 		Vector3 scale = sideCollider.transform.localScale;
-		sideCollider.transform.localPosition = new Vector3(pos.x, pos.y, _sideLength/2);
-		sideCollider.transform.localScale = new Vector3(scale.x, scale.y, _sideLength);
+		sideCollider.transform.localPosition = new Vector3(pos.x, pos.y, sideLength/2);
+		sideCollider.transform.localScale = new Vector3(scale.x, scale.y, sideLength);
 	}
 
 	private void hideOther(int index) {

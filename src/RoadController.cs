@@ -6,7 +6,7 @@ public class RoadController : MonoBehaviour {
 	public const float top = 42.0f;	
 	private const float tunnelLength = 300;
 
-	private const float f = 100;
+	private const float goldDistanceUnit = 100;
 
 	private const float roadExShowDistance = 200;
 	public static float roadExProbability = 0.5f;
@@ -28,7 +28,7 @@ public class RoadController : MonoBehaviour {
 
 	private float showGoldDistance;
 	private float showRoadExDistance;
-	private float showFogTimeFlag;
+	private float showFogTimeLeft;
 
 	public static int countLevel = 1;
 	public static float distance;
@@ -41,7 +41,7 @@ public class RoadController : MonoBehaviour {
 
 	public GameObject tunnelObject;
 	
-	private float tunnelMoveFlag;
+	private float tunnelMoveDistance;
 	public static bool isInTunnel;
 
 	public static RoadController instance;
@@ -71,9 +71,9 @@ public class RoadController : MonoBehaviour {
 		}
 		else {
 			// Tunnel progress is counted on its own. After 300 units the next road starts.
-			tunnelMoveFlag += CarController.carSpeed * Time.deltaTime;
-			if(tunnelMoveFlag > tunnelLength) {
-				tunnelMoveFlag = 0;
+			tunnelMoveDistance += CarController.carSpeed * Time.deltaTime;
+			if(tunnelMoveDistance > tunnelLength) {
+				tunnelMoveDistance = 0;
 				isInTunnel = false;
 				switchRoad(false);
 			}
@@ -82,14 +82,14 @@ public class RoadController : MonoBehaviour {
 		// Fog appears only from level 3 on, with at most one roll every 30 seconds. reset makes
 		// the first roll come after 10 seconds.
 		if(GameState.state == GameState.State.Play  && countLevel >= 3) {
-			if(showFogTimeFlag < 0) {
-				showFogTimeFlag = 30;
+			if(showFogTimeLeft < 0) {
+				showFogTimeLeft = 30;
 				if(MathUtil.isProbabilityTrue(fogProbability)) {
 					fog.show();
 				}
 			}
 			else {
-				showFogTimeFlag -= Time.deltaTime;
+				showFogTimeLeft -= Time.deltaTime;
 			}
 		}
 
@@ -101,11 +101,11 @@ public class RoadController : MonoBehaviour {
 			if(MathUtil.isProbabilityTrue(goldProbability) || isInTunnel) {
 
 				int index = Random.Range(0, 6);
-				goldCreater.createGold(index, new Vector3(0, 0,f * 1.25f));
+				goldCreater.createGold(index, new Vector3(0, 0, goldDistanceUnit * 1.25f));
 
 				if(isInTunnel) {
 					int index2 = Random.Range(0, 6);
-					goldCreater.createGold(index2, new Vector3(0, 0, f * 2.25f));
+					goldCreater.createGold(index2, new Vector3(0, 0, goldDistanceUnit * 2.25f));
 				}
 				if(MathUtil.isProbabilityTrue(magnetProbability)) {
 					magnet.show(95.0f);
@@ -227,7 +227,7 @@ public class RoadController : MonoBehaviour {
 		
 		showRoadExDistance = oneLevelDistance*2/3;
 		
-		showFogTimeFlag = 10.0f;
+		showFogTimeLeft = 10.0f;
 		
 		hasShowGold = false;
 		hasShowRoadEx = false;
@@ -235,7 +235,7 @@ public class RoadController : MonoBehaviour {
 		magnet.hide();
 		goldCreater.destroyAllGolds();
 		
-		tunnelMoveFlag = 0;
+		tunnelMoveDistance = 0;
 		isInTunnel = false;
 		tunnelObject.SetActiveRecursively(false);
 	}

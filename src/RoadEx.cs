@@ -61,9 +61,9 @@ public class RoadEx : MonoBehaviour {
 		float xpos = carCtrl.currentCar.transform.position.x;
 
 		// True when the car is inside this effect's z span and also in its lane.
-		bool ock1 = zpos >= transform.position.z - length*0.5f
+		bool isInSpan = zpos >= transform.position.z - length*0.5f
 			&& zpos <= transform.position.z + length*0.5f;
 		
-		return ock1 && Lane.isInLane(laneType, xpos);
+		return isInSpan && Lane.isInLane(laneType, xpos);
 	}
 }

@@ -84,9 +84,9 @@ public class Tunnel : Road {
 		tunnelDoor.SetActiveRecursively(false);
 	}
 
-	private void hideOther(GameObject[] objectList, GameObject oj) {
+	private void hideOther(GameObject[] objectList, GameObject shownObject) {
 		for(int i=0; i<objectList.Length; i++) {
-			if(objectList[i] == oj) {
+			if(objectList[i] == shownObject) {
 				objectList[i].SetActiveRecursively(true);
 			}
 			else {

@@ -13,10 +13,10 @@ public class Tutorial : MonoBehaviour {
 	public GameObject tutorial_4_item;
 
 	private const int state_steering_1 = 1;
-	private const int state_taping_2 = 2;
+	private const int state_tapping_2 = 2;
 	private const int state_score_3 = 3;
 	private const int state_item_4 = 4;
-	private const int state_tutotialOver = 5;
+	private const int state_tutorialOver = 5;
 
 	public int currentState = state_steering_1;
 
@@ -67,10 +67,10 @@ public class Tutorial : MonoBehaviour {
 			}
 			// Advances only after the exit animation has started and then finished.
 			if(hasPlaySteerExit && tutorial_1_steer.animation.IsPlaying("Tutorial_1_steer_Exit")==false) {
-				setState(state_taping_2);
+				setState(state_tapping_2);
 			}
 			break;
-		case state_taping_2:
+		case state_tapping_2:
 			if(tutorial_2_tap.animation.IsPlaying("Tutorial_2_Tap_Enter")==false && hasTap==false && isUserTap()) {
 				hasTap = true;
 				StartCoroutine("delayPlayExitAnimation", state_steering_1);
@@ -98,7 +98,7 @@ public class Tutorial : MonoBehaviour {
 
 			}
 			if(hasPlayItemExit && tutorial_4_item.animation.IsPlaying("Tutorial_4_Item_Exit")==false) {
-				setState(state_tutotialOver);
+				setState(state_tutorialOver);
 			}
 			break;
 		}
@@ -123,7 +123,7 @@ public class Tutorial : MonoBehaviour {
 		case state_steering_1:
 			tutorial_1_steer.animation.Play("Tutorial_1_steer_Enter");
 			break;
-		case state_taping_2:
+		case state_tapping_2:
 			tutorial_2_tap.animation.Play("Tutorial_2_Tap_Enter");
 			break;
 		case state_score_3:
@@ -132,7 +132,7 @@ public class Tutorial : MonoBehaviour {
 		case state_item_4:
 			tutorial_4_item.animation.Play("Tutorial_4_Item_Enter");
 			break;
-		case state_tutotialOver:
+		case state_tutorialOver:
 
 			StartCoroutine("tutorialOver");
 			break;
@@ -147,7 +147,7 @@ public class Tutorial : MonoBehaviour {
 			tutorial_1_steer.animation.Play("Tutorial_1_steer_Exit");
 			hasPlaySteerExit = true;
 			break;
-		case state_taping_2:
+		case state_tapping_2:
 			tutorial_2_tap.animation.Play("Tutorial_2_Tap_Exit");
 			hasPlayTapExit = true;
 			break;
