@@ -93,7 +93,7 @@ public class RoadBlock : RoadEx {
 		blockIndex = laneType = Random.Range(0, 2);
 		if(laneType == 1)
 		{
-			laneType = 2;
+			laneType = Lane.Right;
 		}
 		AiCreator.limitLane = laneType;
 		AiCreator.isTwoLanes = true;
@@ -127,7 +127,7 @@ public class RoadBlock : RoadEx {
 		}
 
 		// The warning is a separate instance, and hide destroys it.
-		if(laneType == 0)
+		if(laneType == Lane.Left)
 		{
 
 			warningObjectHandle = Instantiate(warningObject_L) as GameObject;

@@ -162,8 +162,7 @@ public class RoadController : MonoBehaviour {
             currentRoad.hide();
 
             currentRoadIndex = (currentRoadIndex + 1) % roadObjects.Length;
-            GameObject go = roadObjects[roadOrders[currentRoadIndex]];
-            currentRoad = go.GetComponent<Road>();
+            currentRoad = roadObjects[roadOrders[currentRoadIndex]].GetComponent<Road>();
             currentRoad.transform.parent = this.transform;
             currentRoad.show(roadEndPos);
 
@@ -214,8 +213,7 @@ public class RoadController : MonoBehaviour {
 		roadOrders = MathUtil.getRandomNums(0, roadObjects.Length, roadObjects.Length);
 		hideOther(roadOrders[currentRoadIndex]);
 		
-		GameObject go = roadObjects[roadOrders[currentRoadIndex]];
-		currentRoad = go.GetComponent<Road>();
+		currentRoad = roadObjects[roadOrders[currentRoadIndex]].GetComponent<Road>();
 		currentRoad.transform.parent = this.transform;
 		currentRoad.show(Vector3.zero);
 		

@@ -2,8 +2,7 @@ using UnityEngine;
 
 public class Tool_MeasureModelSizeMeasure : MonoBehaviour {
 	void Start () {
-        Vector3 a = this.renderer.bounds.size;
-        Debug.Log(a);
+        Debug.Log(this.renderer.bounds.size);
     }
 	
 

@@ -62,7 +62,7 @@ public class Tutorial : MonoBehaviour {
 			// exit coroutines from being started.
 			if(tutorial_1_steer.animation.IsPlaying("Tutorial_1_steer_Enter")==false && hasUserSteer==false && isUserSteer()) {
 				hasUserSteer = true;
-				StartCoroutine("delayPlayExitAnimation", state_steering_1);
+				StartCoroutine("delayPlayExitAnimation", 1.0f);
 
 			}
 			// Advances only after the exit animation has started and then finished.
@@ -73,7 +73,7 @@ public class Tutorial : MonoBehaviour {
 		case state_tapping_2:
 			if(tutorial_2_tap.animation.IsPlaying("Tutorial_2_Tap_Enter")==false && hasTap==false && isUserTap()) {
 				hasTap = true;
-				StartCoroutine("delayPlayExitAnimation", state_steering_1);
+				StartCoroutine("delayPlayExitAnimation", 1.0f);
 
 			}
 			if(hasPlayTapExit && tutorial_2_tap.animation.IsPlaying("Tutorial_2_Tap_Exit")==false) {
@@ -85,7 +85,7 @@ public class Tutorial : MonoBehaviour {
 			// animation ends.
 			if(hasPlayOverScoreEnter==false && tutorial_3_score.animation.IsPlaying("Tutorial_3_Score_Enter")==false) {
 				hasPlayOverScoreEnter = true;
-				StartCoroutine("delayPlayExitAnimation", state_steering_1);
+				StartCoroutine("delayPlayExitAnimation", 1.0f);
 			}
 			if(hasPlayScoreExit && tutorial_3_score.animation.IsPlaying("Tutorial_3_Score_Exit")==false) {
 				setState(state_item_4);
@@ -94,7 +94,7 @@ public class Tutorial : MonoBehaviour {
 		case state_item_4:
 			if(hasPlayOverItemEnter==false && tutorial_4_item.animation.IsPlaying("Tutorial_4_Item_Enter")==false) {
 				hasPlayOverItemEnter = true;
-				StartCoroutine("delayPlayExitAnimation", state_steering_1);
+				StartCoroutine("delayPlayExitAnimation", 1.0f);
 
 			}
 			if(hasPlayItemExit && tutorial_4_item.animation.IsPlaying("Tutorial_4_Item_Exit")==false) {
