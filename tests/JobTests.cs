@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of the job list, each started the way the example starts the game.
+// One test for each thing the game does, each started the way the example starts the game.
 public class JobTests {
 
 	public const float dt = ExampleScene.frameTime;
